@@ -36,4 +36,11 @@ static class ExtensionMethods
         }
         return sceneThings;
     }
+
+    /// <summary>
+    /// Hands the object back to its pool: PoolManager and MapManager reuse inactive objects.
+    /// </summary>
+    public static void Recycle(this GameObject go) {
+        go.SetActive(false);
+    }
 }

@@ -24,6 +24,9 @@ public class GamePool<T> : MonoBehaviour where T : GamePool<T> {
     }
 
     public void Recycle() {
+        SpawnedObjects.Remove((T)this);
+        PooledObjects.Add((T)this);
+        gameObject.SetActive(false);
     }
 
     /// <summary>

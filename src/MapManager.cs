@@ -485,7 +485,7 @@ public class MapManager : MapBase
                     Player.SetActive(true);
                     break;
                 case 7:
-                    GetEnemy(EnemiesPrefab[0], GEnemies[12], items[i].TilePosition);
+                    GetEnemy(EnemiesPrefab[0], GEnemies[0], items[i].TilePosition);
                     break;
                 case 8:
                     if (Lv == 5 || Lv == 7 || Lv == 11)
@@ -566,7 +566,7 @@ public class MapManager : MapBase
                     GetEnemy(EnemiesPrefab[11], GEnemies[11], items[i].TilePosition);
                     break;
                 case 4:
-                    GetEnemy(EnemiesPrefab[13], GEnemies[3], items[i].TilePosition);
+                    GetEnemy(EnemiesPrefab[13], GEnemies[13], items[i].TilePosition);
                     break;
                 case 20:
                     GetEnemy(EnemiesPrefab[15], GEnemies[15], items[i].TilePosition + new Vector2(0, 0.2f));
@@ -578,7 +578,7 @@ public class MapManager : MapBase
                     GetEnemy(EnemiesPrefab[24], GEnemies[24], items[i].TilePosition);
                     break;
                 case 25:
-                    GetEnemy(EnemiesPrefab[6], GEnemies[24], items[i].TilePosition);
+                    GetEnemy(EnemiesPrefab[6], GEnemies[6], items[i].TilePosition);
                     break;
                 case 10:
                     GetEnemy(EnemiesPrefab[17], GEnemies[17], items[i].TilePosition);
