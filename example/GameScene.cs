@@ -11,7 +11,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class GameScene
 {
-    const int BulletLayer = 9;
     static Transform _prefabs;
 
     public static void Create()
@@ -132,7 +131,7 @@ public static class GameScene
         ChildBoss1 child = minion.GetComponent<ChildBoss1>();
         child.MaxHp = 2;
         child.Speed = 1;
-        child.LayerBullPlay = 1 << BulletLayer;
+        child.LayerBullPlay = 1 << LayerMask.NameToLayer("BulletPlayer");
         child.Rigd = minion.GetComponent<Rigidbody2D>();
         child.Ske = Part<SkeletonAnimation>("Skeleton", minion.transform);
         return minion;
@@ -144,7 +143,7 @@ public static class GameScene
         Boss1 script = boss.GetComponent<Boss1>();
         script.MaxHp = 5;
         script.Speed = 1;
-        script.LayerBullPlay = 1 << BulletLayer;
+        script.LayerBullPlay = 1 << LayerMask.NameToLayer("BulletPlayer");
         script.Rigd = boss.GetComponent<Rigidbody2D>();
         script.Ske = Part<SkeletonAnimation>("Skeleton", boss.transform);
         script.Child1 = Build.Make("Child1", boss.transform, -0.5f, 0.5f);

@@ -9,6 +9,17 @@ public class BossTests
         return GameObject.Find(name);
     }
 
+    /// <summary>
+    /// The boss of the level, with a Normal mount and the hammer chosen in the shop and a score
+    /// of 25 reached.
+    /// </summary>
+    static T Fight<T>(int level, string name)
+    {
+        Play.Stage(level, "click Normal", "click Hammer");
+        UiManager.Instance.Score = 25;
+        return Find(name).GetComponent<T>();
+    }
+
     static void AssertRewardsSaved(int level)
     {
         Assert.False(PlayerControl.Instance.isPlaying);
@@ -22,9 +33,7 @@ public class BossTests
     [Fact]
     public void Boss1ReleasesItsMinionsAndIsBeatenOnceBothAreOut()
     {
-        Play.Stage(1, "click Normal", "click Hammer");
-        Boss1 boss = Find("Boss1(Clone)").GetComponent<Boss1>();
-        UiManager.Instance.Score = 25;
+        Boss1 boss = Fight<Boss1>(1, "Boss1(Clone)");
         Play.Do("wait 5.1");
         Assert.Equal(2, boss.Status);
         Assert.False(boss.Child1.activeSelf);
@@ -50,9 +59,7 @@ public class BossTests
     [Fact]
     public void BossCsAttacksInCyclesOnceThePlayerLeavesAndIsBeaten()
     {
-        Play.Stage(2, "click Normal", "click Hammer");
-        BossCs boss = Find("BossCs(Clone)").GetComponent<BossCs>();
-        UiManager.Instance.Score = 25;
+        BossCs boss = Fight<BossCs>(2, "BossCs(Clone)");
         Play.Do("enter BossCs(Clone) playerwepon");
         Assert.Equal(100, boss.healthboss);
         Play.Do("exit BossCs(Clone) Player", "wait 4");
@@ -98,9 +105,7 @@ public class BossTests
     [Fact]
     public void BossFlowerTakesTurnsSharesItsHealthAndIsBeaten()
     {
-        Play.Stage(3, "click Normal", "click Hammer");
-        BossFlower boss = Find("BossFlower(Clone)").GetComponent<BossFlower>();
-        UiManager.Instance.Score = 25;
+        BossFlower boss = Fight<BossFlower>(3, "BossFlower(Clone)");
         Play.Do("enter BossFlower(Clone) Active");
         Assert.Equal("Stand-a", boss.Ske1.AnimationName);
         Play.Do("wait 3");

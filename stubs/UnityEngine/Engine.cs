@@ -175,7 +175,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Deactivate(GameObject go)
+        internal static void Deactivate()
         {
             StopRoutines(r => !r.Owner.gameObject.activeInHierarchy);
         }

@@ -91,7 +91,7 @@ namespace UnityEngine
             }
             else if (was && !activeInHierarchy)
             {
-                Engine.Deactivate(this);
+                Engine.Deactivate();
             }
         }
 

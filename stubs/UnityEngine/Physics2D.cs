@@ -45,14 +45,13 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1;
-        public float mass = 1;
 
         /// <summary>
         /// A force acts for one physics step: it changes the velocity only.
         /// </summary>
         public void AddForce(Vector2 force)
         {
-            velocity += force * (Time.fixedDeltaTime / mass);
+            velocity += force * Time.fixedDeltaTime;
         }
     }
 

@@ -38,6 +38,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public float progress;
-        public bool isDone;
     }
 }
