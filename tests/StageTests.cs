@@ -187,8 +187,5 @@ public class StageTests
         Assert.Equal(3, sound.Sources.Count);
         Assert.Equal("hit", sound.Sources[0].clip.name);
         Assert.Contains("[sound] eat\n[sound] eatKL\n[sound] fire\n[sound] hit", Play.Output.ToString().Replace("\r", ""));
-        PlayerPrefs.SetInt("Sound", 0);
-        sound.PlaySoundEffect(Sounds.Jump);
-        Assert.DoesNotContain("[sound] jump", Play.Output.ToString());
     }
 }

@@ -68,7 +68,6 @@ namespace UnityEngine
                 }
             }
             copy.name = source.name + "(Clone)";
-            copy.transform.SetParent(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             if (copy.activeSelf)
