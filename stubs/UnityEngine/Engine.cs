@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -49,7 +50,7 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy)
                 {
-                    behaviours.AddRange(go.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+                    behaviours.AddRange(go.components.OfType<MonoBehaviour>());
                 }
             }
             foreach (MonoBehaviour behaviour in behaviours)

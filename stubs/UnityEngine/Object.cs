@@ -130,7 +130,7 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy)
                 {
-                    found.AddRange(go.components.FindAll(c => c is T).ConvertAll(c => (T)c));
+                    found.AddRange(go.GetComponents<T>());
                 }
             }
             return found.ToArray();
