@@ -73,6 +73,7 @@ public class HomeController : MonoBehaviour
 
     public void Home()
     {
+        BtnStart.gameObject.SetActive(true);
         BtnNewgame.gameObject.SetActive(false);
         BtnContinue.gameObject.SetActive(false);
     }

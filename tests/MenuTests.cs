@@ -16,6 +16,7 @@ public class MenuTests
         Play.Do("click Home");
         Assert.Null(GameObject.Find("NewGame"));
         Assert.Null(GameObject.Find("Continue"));
+        Assert.NotNull(GameObject.Find("Start"));
     }
 
     [Fact]

@@ -221,8 +221,23 @@ namespace UnityEngine
             }
             if (method != null && component)
             {
-                method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
+                try
+                {
+                    method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
+                }
+                catch (Exception exception)
+                {
+                    LogError(exception);
+                }
             }
+        }
+
+        /// <summary>
+        /// As Unity logs a script's exception and goes on with the frame.
+        /// </summary>
+        static void LogError(Exception exception)
+        {
+            Console.WriteLine("[error] " + exception.GetType().Name + ": " + exception.Message);
         }
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator enumerator)
@@ -236,7 +251,16 @@ namespace UnityEngine
         static void Step(Routine routine)
         {
             routine.Condition = null;
-            if (!routine.Enumerator.MoveNext() || routine.Stopped)
+            bool more = false;
+            try
+            {
+                more = routine.Enumerator.MoveNext();
+            }
+            catch (Exception exception)
+            {
+                LogError(exception);
+            }
+            if (!more || routine.Stopped)
             {
                 _routines.Remove(routine);
                 return;
