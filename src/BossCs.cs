@@ -320,9 +320,8 @@ public class BossCs : MonoBehaviour
 
     public void AnimHit()
     {
-        // The skin swaps only when health equals exactly half. For example, with a maximum of 100
-        // it swaps at 50.
-        if (healthboss == Maxhealthboss / 2)
+        // The skin swaps once, on the first hit that takes health to half or below.
+        if (healthboss <= Maxhealthboss / 2 && Ske.initialSkinName != "skin2")
         {
             Ske.initialSkinName = "skin2";
             Ske.Initialize(true);

@@ -25,6 +25,7 @@ public class BossFlower : MonoBehaviour
    public List<Spine.Unity.SkeletonAnimation> LstSke;
 
    public Material material;
+    public bool IsAtk;
     void Start()
     {
         Lv = PlayerPrefs.GetInt("level",1);
@@ -43,9 +44,11 @@ public class BossFlower : MonoBehaviour
 
     public void OnTriggerEnter2D(Collider2D collision)
     {
-        // Every entry by an "Active"-tagged collider starts its own attack loop.
-        if (collision.tag == "Active")
+        // The first entry by an "Active"-tagged collider starts the attack loop, which then
+        // restarts itself; IsAtk keeps later entries from starting another.
+        if (collision.tag == "Active" && !IsAtk)
         {
+            IsAtk = true;
             StartCoroutine(BossFlowerAttack());
         }
     }
@@ -61,6 +64,11 @@ public class BossFlower : MonoBehaviour
     /// </summary>
     void OnFight()
     {
+        // Once health is gone the death sequence runs, and later hits change nothing.
+        if (Healthbossflow <= 0)
+        {
+            return;
+        }
         StartCoroutine(DoimauGameObj());
         Healthbossflow -= 10;
         if (Healthbossflow == MaxHealthbossflow/2 && Healthbossflow > 0)
@@ -82,6 +90,7 @@ public class BossFlower : MonoBehaviour
         else if (Healthbossflow <= 0)
         {
             StopAllCoroutines();
+            material.shader = S2;
             StartCoroutine(BossDieFlow());
         }
     }

@@ -203,7 +203,10 @@ public class ItemDinosaurs : MonoBehaviour
                             SetText();
                             break;
                     }
-                    PlayerShopAnimation.Ins.PlayDefault();
+                    if (PlayerShopAnimation.Ins != null)
+                    {
+                        PlayerShopAnimation.Ins.PlayDefault();
+                    }
                     ItemManager.Ins.LsBonus[1] = 0;
                 }
             }
@@ -277,7 +280,10 @@ public class ItemDinosaurs : MonoBehaviour
                             break;
                     }
                     // The shop preview returns to its default once nothing is chosen.
-                    PlayerShopAnimation.Ins.PlayDefault();
+                    if (PlayerShopAnimation.Ins != null)
+                    {
+                        PlayerShopAnimation.Ins.PlayDefault();
+                    }
                     ItemManager.Ins.LsBonus[1] = 0;
                 }
             }
@@ -289,7 +295,7 @@ public class ItemDinosaurs : MonoBehaviour
                 }
             }
         }
-        else
+        else if (ItemManager.Ins != null)
         {
             ItemManager.Ins.LsBonus = CreateList(0, 0, 0);
             ItemManager.Ins.LsBonus[1] = _ID;

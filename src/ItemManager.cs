@@ -38,8 +38,7 @@ public class ItemManager : MonoBehaviour
     }
     /// <summary>
     /// Counts are reread from PlayerPrefs first, since ItemDinosaurs keeps its own copies. One unit
-    /// of the held kind is refunded before the ID is replaced. With nothing held, the ID is not
-    /// stored.
+    /// of the held kind, if any, is refunded before the ID is stored.
     /// </summary>
     public void SetValueBonus(int id)
     {
@@ -65,8 +64,8 @@ public class ItemManager : MonoBehaviour
                         PlayerPrefs.SetInt("NumSandDinosaurs", _numSandDinosaurs);
                         break;
                 }
-                LsBonus[1] = id;
             }
+            LsBonus[1] = id;
         }
     }
 }

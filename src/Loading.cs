@@ -18,7 +18,10 @@ public class Loading : MonoBehaviour
     public IEnumerator Scene()
     {
         load = SceneManager.LoadSceneAsync(NameScene);
-        GetComponent<Slider>().value = load.progress;
-        yield return new WaitForSeconds(Time.fixedDeltaTime);
+        while (!load.isDone)
+        {
+            GetComponent<Slider>().value = load.progress;
+            yield return new WaitForSeconds(Time.fixedDeltaTime);
+        }
     }
 }

@@ -39,7 +39,7 @@ public class PoolManager : MonoBehaviour
         {
             obj = Instantiate(Obj[a]).gameObject;
             obj.transform.SetParent(TrnsObj[a]);
-            obj.name = obj.name;
+            obj.name = Obj[a].name;
         }
 
         obj.transform.position = pos;

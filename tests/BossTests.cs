@@ -39,12 +39,12 @@ public class BossTests
         Assert.False(boss.Child1.activeSelf);
         Play.Do("enter Boss1(Clone) playerwepon");
         Assert.Equal(5, boss.Hp);
-        Play.Do("enter Minion1(Clone) playerwepon", "wait 0.3", "enter Minion1(Clone) playerwepon", "wait 0.3");
+        Play.Do("enter Minion1 playerwepon", "wait 0.3", "enter Minion1 playerwepon", "wait 0.3");
         Assert.True(boss.Canspawn);
         Play.Do("wait 6");
         Assert.Equal(1, boss.Status);
-        Assert.Null(Find("Minion1(Clone)"));
-        Play.Do("enter Minion2(Clone) playerwepon", "wait 0.3", "enter Minion2(Clone) playerwepon", "wait 0.3");
+        Assert.Null(Find("Minion1"));
+        Play.Do("enter Minion2 playerwepon", "wait 0.3", "enter Minion2 playerwepon", "wait 0.3");
         Assert.Equal(1.5f, boss.Speed);
         for (int i = 0; i < 5; i++)
         {
@@ -72,10 +72,9 @@ public class BossTests
         Assert.Equal(2, boss.dem);
         Play.Do("wait 1.1");
         Assert.Equal(boss.pos + new Vector3(-4, -1.5f), boss.transform.position);
-        for (int i = 0; i < 5; i++)
-        {
-            Play.Do("enter BossCs(Clone) playerwepon");
-        }
+        Play.Do("enter BossCs(Clone) playerwepon", "enter BossCs(Clone) playerwepon", "enter BossCs(Clone) playerwepon");
+        Assert.Equal("skin2", boss.Ske.Skeleton.skin);
+        Play.Do("enter BossCs(Clone) playerwepon", "enter BossCs(Clone) playerwepon");
         Assert.True(boss.healthboss <= 0);
         Assert.Null(Find("Bull1(Clone)"));
         Assert.False(boss.GetComponent<CircleCollider2D>().enabled);
@@ -106,7 +105,7 @@ public class BossTests
     public void BossFlowerTakesTurnsSharesItsHealthAndIsBeaten()
     {
         BossFlower boss = Fight<BossFlower>(3, "BossFlower(Clone)");
-        Play.Do("enter BossFlower(Clone) Active");
+        Play.Do("enter BossFlower(Clone) Active", "enter BossFlower(Clone) Active");
         Assert.Equal("Stand-a", boss.Ske1.AnimationName);
         Play.Do("wait 3");
         Assert.Equal("Attack-a", boss.Ske1.AnimationName);
@@ -129,7 +128,7 @@ public class BossTests
             Play.Do("enter Flower1 playerwepon");
         }
         Assert.Contains(boss.Ske1.AnimationName, new[] { "Die-b", "Die-c" });
-        Play.Do("wait 1.6");
+        Play.Do("wait 1.6", "enter Flower2 playerwepon");
         Assert.Equal(5, Object.FindObjectsOfType<EffectOff>().Length + 2);
         Play.Do("wait 3");
         AssertRewardsSaved(3);

@@ -85,6 +85,11 @@ public class ShopTests
         Play.Do("click Fire");
         Assert.Equal("X0", Text("FireCount"));
         Assert.Equal(2, ItemManager.Ins.LsBonus[1]);
+
+        ItemManager.Ins = null;
+        Play.Do("click Normal");
+        Assert.Equal("X1", Text("NormalCount"));
+        Assert.NotNull(GameObject.Find("Dot0"));
     }
 
     [Fact]
@@ -109,9 +114,9 @@ public class ShopTests
     public void ItemManagerSetValueBonusRefundsTheHeldMount()
     {
         OpenShop(("NumFireDinosaurs", 0));
-        ItemManager.Ins.SetValueBonus(3);
-        Assert.Equal(0, ItemManager.Ins.LsBonus[1]);
-        ItemManager.Ins.LsBonus[1] = 2;
+        ItemManager.Ins.SetValueBonus(2);
+        Assert.Equal(2, ItemManager.Ins.LsBonus[1]);
+        Assert.Equal(0, PlayerPrefs.GetInt("NumFireDinosaurs"));
         ItemManager.Ins.SetValueBonus(3);
         Assert.Equal(1, PlayerPrefs.GetInt("NumFireDinosaurs"));
         Assert.Equal(3, ItemManager.Ins.LsBonus[1]);

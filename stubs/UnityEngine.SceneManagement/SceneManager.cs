@@ -61,6 +61,7 @@ namespace UnityEngine.SceneManagement
             _active = new Scene { name = _pendingName };
             System.Console.WriteLine("[scene] " + _pendingName);
             operation.progress = 1;
+            operation.isDone = true;
             if (sceneLoaded != null)
             {
                 sceneLoaded(_active, LoadSceneMode.Single);

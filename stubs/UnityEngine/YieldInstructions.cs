@@ -38,5 +38,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public float progress;
+        public bool isDone;
     }
 }
