@@ -179,8 +179,6 @@ public class MapManager : MapBase
     {
         foreach (var item in objects)
         {
-            List<Vector2> points = new List<Vector2>();
-
             GameObject emptyColi = null;
             PolygonCollider2D polyColi = null;
 
@@ -243,7 +241,7 @@ public class MapManager : MapBase
             // relative to GColider.
             emptyColi.transform.SetParent(GColider);
             // Overwrites path 0, so a reused collider drops its previous shape.
-            polyColi.SetPath(0, points.Count == 0 ? item.Points.ToArray() : points.ToArray());
+            polyColi.SetPath(0, item.Points.ToArray());
             emptyColi.transform.localPosition = item.Position;
         }
     }
@@ -459,9 +457,8 @@ public class MapManager : MapBase
 
         if (obj == null)
         {
-            obj = Instantiate(prefab).gameObject;
+            obj = Instantiate(prefab);
             obj.transform.SetParent(group);
-            obj.name = obj.name;
         }
 
         // World position, not local to group.
@@ -622,9 +619,8 @@ public class MapManager : MapBase
 
         if (obj == null)
         {
-            obj = Instantiate(prefab).gameObject;
+            obj = Instantiate(prefab);
             obj.transform.SetParent(group);
-            obj.name = obj.name;
         }
 
         obj.transform.position = pos;

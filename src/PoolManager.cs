@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shared pool. Obj[a] is the prefab and TrnsObj[a] the group holding its copies, so both lists
-/// must stay aligned.
+/// Shared pool. Obj[index] is the prefab and TrnsObj[index] the group holding its copies, so both
+/// lists must stay aligned.
 /// </summary>
 public class PoolManager : MonoBehaviour
 {
@@ -17,16 +17,16 @@ public class PoolManager : MonoBehaviour
     }
     
     /// <summary>
-    /// Reuses the first inactive child of TrnsObj[a] or instantiates Obj[a]; an out-of-range a
-    /// throws.
+    /// Reuses the first inactive child of TrnsObj[index] or instantiates Obj[index]; an out-of-range
+    /// index throws.
     /// </summary>
-    public GameObject GetObj(int a, Vector2 pos)
+    public GameObject GetObj(int index, Vector2 pos)
     {
         GameObject obj = null;
 
-        for (int i = 0; i < TrnsObj[a].childCount; i++)
+        for (int i = 0; i < TrnsObj[index].childCount; i++)
         {
-            Transform child = TrnsObj[a].GetChild(i);
+            Transform child = TrnsObj[index].GetChild(i);
             if (!child.gameObject.activeSelf)
             {
                 obj = child.gameObject;
@@ -37,9 +37,9 @@ public class PoolManager : MonoBehaviour
 
         if (obj == null)
         {
-            obj = Instantiate(Obj[a]).gameObject;
-            obj.transform.SetParent(TrnsObj[a]);
-            obj.name = Obj[a].name;
+            obj = Instantiate(Obj[index]);
+            obj.transform.SetParent(TrnsObj[index]);
+            obj.name = Obj[index].name;
         }
 
         obj.transform.position = pos;
