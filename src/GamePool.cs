@@ -17,10 +17,10 @@ public class GamePool<T> : MonoBehaviour where T : GamePool<T> {
             return SpawnedObjects[SpawnedObjects.Count - 1];
         }
         // An empty pool clones this object, so its current state is copied.
-        var t2 = Instantiate(gameObject).GetComponent<T>();
-        t2.gameObject.SetActive(true);
-        SpawnedObjects.Add(t2);
-        return t2;
+        var spawned = Instantiate(gameObject).GetComponent<T>();
+        spawned.gameObject.SetActive(true);
+        SpawnedObjects.Add(spawned);
+        return spawned;
     }
 
     public void Recycle() {

@@ -149,20 +149,20 @@ public class ItemDinosaurs : MonoBehaviour
     /// single held unit is returned and the choice is cleared. Example: count 1, tap gives 0 with
     /// Sand chosen; tap again gives 1 and nothing chosen.
     /// </summary>
-    void SetValueBonus2(int _ID)
+    void SetValueBonus2(int id)
     {
-        print(_ID);
+        print(id);
         if (ItemManager.Ins != null)
         {
             // Index 1 must exist in LsBonus. A value of 0 means no kind is held, so the new ID is
             // simply stored.
             if (ItemManager.Ins.LsBonus[1] != 0)
             {
-                int _idBonus = ItemManager.Ins.LsBonus[1];
-                print("Chay vao dau " + _idBonus);
-                if (_ID != _idBonus)
+                int idBonus = ItemManager.Ins.LsBonus[1];
+                print("Chay vao dau " + idBonus);
+                if (id != idBonus)
                 {
-                    switch (_idBonus)
+                    switch (idBonus)
                     {
                         case 1:
                             _numNormalDinosaurs++;
@@ -180,12 +180,12 @@ public class ItemDinosaurs : MonoBehaviour
                             SetText();
                             break;
                     }
-                    ItemManager.Ins.LsBonus[1] = _ID;
+                    ItemManager.Ins.LsBonus[1] = id;
                 }
                 else
                 {
-                    print("Chay vao day " + _idBonus);
-                    switch (_idBonus)
+                    print("Chay vao day " + idBonus);
+                    switch (idBonus)
                     {
                         case 1:
                             _numNormalDinosaurs += 1;
@@ -214,7 +214,7 @@ public class ItemDinosaurs : MonoBehaviour
             {
                 if (ItemManager.Ins != null)
                 {
-                    ItemManager.Ins.LsBonus[1] = _ID;
+                    ItemManager.Ins.LsBonus[1] = id;
                 }
             }
         }
@@ -224,18 +224,18 @@ public class ItemDinosaurs : MonoBehaviour
     /// This runs after a unit was spent. Choosing a different kind refunds one unit of the old kind
     /// and stores the new ID.
     /// </summary>
-    void SetValueBonus(int _ID)
+    void SetValueBonus(int id)
     {
-        print(_ID);
+        print(id);
         if (ItemManager.Ins != null)
         {
             if (ItemManager.Ins.LsBonus[1] != 0)
             {
-                int _idBonus = ItemManager.Ins.LsBonus[1];
-                print("Chay vao dau " + _idBonus);
-                if (_ID != _idBonus)
+                int idBonus = ItemManager.Ins.LsBonus[1];
+                print("Chay vao dau " + idBonus);
+                if (id != idBonus)
                 {
-                    switch (_idBonus)
+                    switch (idBonus)
                     {
                         case 1:
                             _numNormalDinosaurs++;
@@ -253,15 +253,15 @@ public class ItemDinosaurs : MonoBehaviour
                             SetText();
                             break;
                     }
-                    ItemManager.Ins.LsBonus[1] = _ID;
+                    ItemManager.Ins.LsBonus[1] = id;
                 }
                 else
                 {
                     // Choosing the same kind again returns 2: the unit just spent plus the one
                     // held by the earlier choice. Example: count 2, tap gives 1 with the kind
                     // chosen; tap again gives 0 + 2 = 2 and nothing chosen.
-                    print("Chay vao day " + _idBonus);
-                    switch (_idBonus)
+                    print("Chay vao day " + idBonus);
+                    switch (idBonus)
                     {
                         case 1:
                             _numNormalDinosaurs += 2;
@@ -291,14 +291,14 @@ public class ItemDinosaurs : MonoBehaviour
             {
                 if (ItemManager.Ins != null)
                 {
-                    ItemManager.Ins.LsBonus[1] = _ID;
+                    ItemManager.Ins.LsBonus[1] = id;
                 }
             }
         }
         else if (ItemManager.Ins != null)
         {
             ItemManager.Ins.LsBonus = CreateList(0, 0, 0);
-            ItemManager.Ins.LsBonus[1] = _ID;
+            ItemManager.Ins.LsBonus[1] = id;
         }
     }
     List<T> CreateList<T>(params T[] values)

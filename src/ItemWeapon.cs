@@ -90,10 +90,10 @@ public class ItemWeapon : MonoBehaviour
     {
         if (ItemManager.Ins != null && ItemManager.Ins.LsBonus[2] != 0) 
         {
-            int a = ItemManager.Ins.LsBonus[2];
-            if (id != a)
+            int idBonus = ItemManager.Ins.LsBonus[2];
+            if (id != idBonus)
             {
-                switch (a)
+                switch (idBonus)
                 {
                     case 1:
                         _numHammer++;
@@ -111,7 +111,7 @@ public class ItemWeapon : MonoBehaviour
             }
             else
             {
-                switch (a)
+                switch (idBonus)
                 {
                     case 1:
                         _numHammer += 2;
@@ -149,10 +149,10 @@ public class ItemWeapon : MonoBehaviour
     {
         if (ItemManager.Ins != null && ItemManager.Ins.LsBonus[2] != 0)
         {
-            int a = ItemManager.Ins.LsBonus[2];
-            if (id != a)
+            int idBonus = ItemManager.Ins.LsBonus[2];
+            if (id != idBonus)
             {
-                switch (a)
+                switch (idBonus)
                 {
                     case 1:
                         _numHammer++;
@@ -170,7 +170,7 @@ public class ItemWeapon : MonoBehaviour
             }
             else
             {
-                switch (a)
+                switch (idBonus)
                 {
                     case 1:
                         _numHammer++;

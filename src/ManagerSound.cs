@@ -32,7 +32,7 @@ public class ManagerSound : MonoBehaviour
             Backgound.Stop();
         }
 
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
         Instance = this;
     }
 
